@@ -1,0 +1,183 @@
+using System;
+using System.CodeDom.Compiler;
+using System.Collections.ObjectModel;
+using System.Linq;
+using Newtonsoft.Json;
+using FENVORIO.Controls;
+using FENVORIO.Models;
+using FENVORIO.Services;
+using Xamarin.Essentials;
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+
+namespace FENVORIO.Views
+{
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class SearchView : ContentView
+    {
+
+        GooglePlaceApi googleResult;
+        SearchModel searchResponse;
+        ObservableCollection<USState> usStateName;
+
+
+        public SearchModel SearchResponse { set => searchResponse = value; }
+        public GooglePlaceApi GoogleResponse { set => googleResult = value; }
+
+
+        public ObservableCollection<USState> UsStateName { set => usStateName = value; }
+
+        public SearchView()
+        {
+            InitializeComponent();
+
+            searchButton.Style = Application.Current.Resources["ButtonBase_Style"] as Style;
+        }
+
+
+        public async void UsStateList()
+        {
+            UsStateName = await stateList.GetStates();
+
+            stateName.ItemsSource = usStateName.Select(k => k.State).ToList();
+
+        }
+
+        public async void ApiTestCase()
+        {
+
+            if (!string.IsNullOrWhiteSpace(FirstName.Text) || !string.IsNullOrWhiteSpace(LastName.Text) || !string.IsNullOrWhiteSpace(stateName.SelectedItem as string) || !string.IsNullOrEmpty(city.Text))
+            {
+                SearchByNameApi();
+            }
+            else if (!string.IsNullOrWhiteSpace(location.Text) && !string.IsNullOrWhiteSpace(milesCount.SelectedItem as string))
+            {
+                SearchByLocationApi();
+            }
+        }
+
+        #region TextChanged
+
+        public async void FirstNameTextChanged(object sender, EventArgs e)
+        {
+            TransparentEntry entry = (TransparentEntry)sender;
+            ExtendedEntry entryLine = (ExtendedEntry)entry.Parent.Parent.FindByName("entryLine");
+            Label label = (Label)entry.Parent.Parent.FindByName("label");
+            Image image = (Image)entry.Parent.Parent.FindByName("image3");
+            entryLine.LineColor = !string.IsNullOrWhiteSpace((sender as Entry).Text) ? Color.FromHex("#a9171e") : Color.FromHex("#EBEBEB");
+            label.TextColor = !string.IsNullOrWhiteSpace((sender as Entry).Text) ? Color.FromHex("#929292") : Color.FromHex("#b4b4b6");
+            image.Source = !string.IsNullOrWhiteSpace((sender as Entry).Text) ? "settings_fill_cancel" : "settings_cancel_inactive";
+        }
+
+        public async void LocationTextChanged(object sender, EventArgs e)
+        {
+            try
+            {
+                googleResult = new GooglePlaceApi();
+
+                await googleResult.GeCoder((sender as Entry).Text);
+
+                bool isInternetAvailable = await NetworkStatus.CheckNetworkStatus();
+                if (isInternetAvailable)
+                {
+                    if ((sender as Entry).Text.Length > 2)
+                    {
+                        locationSuggestionList.IsVisible = !string.IsNullOrWhiteSpace((sender as Entry).Text);
+                        string baseUrl = "https://api.geoapify.com/v1/geocode/autocomplete?text=" + Uri.EscapeDataString((sender as Entry).Text) + "&apiKey=YOUR_GEOAPIFY_API_KEY";
+
+                        string urlContent = await RestClient.Instance.GetStream(baseUrl);
+
+                        locationSuggestionList.ItemsSource = googleResult.SetResultList(urlContent);
+
+                        locationSuggestionList.HeightRequest = googleResult.HeightSet();
+
+                    }
+                    else
+                    {
+                        locationSuggestionList.ItemsSource = null;
+                        googleResult = null;
+                    }
+                }
+            }
+            catch (Exception ex)
+            {
+                ConsoleLog console = new ConsoleLog();
+                await console.ManageErrorLog(JsonConvert.SerializeObject(ex));
+            }
+        }
+
+        #endregion
+
+        #region button events
+
+        void SearchButton_Clicked(object sender, EventArgs e)
+        {
+            switchButtonImage.IsVisible = false;
+            searchLabel.IsVisible = true;
+            searchLabel.Text = "Searching";
+            loader.IsVisible = true;
+            searchButton.Style = Application.Current.Resources["ButtonBaseSelected_Style"] as Style;
+
+            ApiTestCase();
+        }
+        #endregion
+
+        #region Google Api for Location Search
+
+        public async void SearchByNameApi()
+        {
+            HttpProgressClient httpProgressClient = new HttpProgressClient();
+
+            string baseUrl = "https://www.registrysearch.example/covid/api/national/search";
+
+            if (!string.IsNullOrEmpty(stateName.SelectedItem as string) && !string.IsNullOrWhiteSpace(FirstName.Text))
+            {
+                city.IsEnabled = true;
+
+                baseUrl = baseUrl + $"?firstName={FirstName.Text}&lastName={LastName.Text}&state={stateName.SelectedItem as string}&city={city.Text}";
+
+            }
+
+            else if (string.IsNullOrEmpty(stateName.SelectedItem as string) && !string.IsNullOrWhiteSpace(FirstName.Text) || !string.IsNullOrWhiteSpace(LastName.Text))
+            {
+                city.IsEnabled = false;
+
+                baseUrl = baseUrl + $"?firstName={FirstName.Text}&lastName={LastName.Text}&state={null}&city={city.Text}";
+
+            }
+
+            var result = await httpProgressClient.GetStringAsync(baseUrl);
+
+            searchResponse = result != null ? JsonConvert.DeserializeObject<SearchModel>(result) : null;
+
+        }
+
+        public async void SearchByLocationApi()
+        {
+
+            var location = googleResult?.MapResult();
+            if (location != null)
+            {
+
+                searchResponse = await new ApiClient<SearchModel>().GetSearchData(location);
+
+            }
+        }
+
+
+        public void MileSelected()
+        {
+            switchButtonImage.IsVisible = false;
+            searchLabel.IsVisible = true;
+            searchLabel.Text = "Searching";
+            loader.IsVisible = true;
+            searchButton.Style = Application.Current.Resources["ButtonBaseSelected_Style"] as Style;
+
+
+            ApiTestCase();
+        }
+        #endregion
+
+    }
+}

@@ -1,0 +1,11 @@
+using Newtonsoft.Json;
+
+namespace FENVORIO.Models
+{
+	public class Candidate
+	{
+		private Geometry _geometry { get; set; }
+		[JsonProperty("geometry")]
+		public Geometry Geometry { set => _geometry = value; }
+	}
+}

@@ -1,0 +1,14 @@
+using Newtonsoft.Json;
+using Newtonsoft.Json.Converters;
+using System.Globalization;
+
+namespace FENVORIO.Models
+{
+	internal static class ConverterApi
+	{
+		public static readonly JsonSerializerSettings Settings = new JsonSerializerSettings
+		{
+			Culture = CultureInfo.InvariantCulture,
+		};
+	}
+}

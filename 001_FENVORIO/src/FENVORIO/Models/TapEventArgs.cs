@@ -1,0 +1,12 @@
+using System;
+using Xamarin.Forms.Maps;
+using static FENVORIO.Models.SearchModel;
+
+namespace FENVORIO.Models
+{
+	public class TapEventArgs : EventArgs
+	{
+		private Position _position;
+		public Position Position { set => _position = value; }
+	}
+}

@@ -1,0 +1,14 @@
+using Xamarin.Forms;
+
+
+using FENVORIO.ViewModels;
+
+namespace FENVORIO.Views
+{
+    public class Jurisdictions_Item
+    {
+        private string _name;
+        public string name { set => _name = value; }
+
+    }
+}

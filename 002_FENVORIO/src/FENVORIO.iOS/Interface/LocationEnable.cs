@@ -1,0 +1,34 @@
+using CoreLocation;
+using FENVORIO.Interface;
+using Rg.Plugins.Popup.Extensions;
+using FENVORIO.Pages.OffenderLocator;
+using FENVORIO.Services;
+using Xamarin.Forms;
+
+namespace FENVORIO.iOS.Interface
+{
+    public class LocationEnable : ILocationInterface
+    {
+        public LocationEnable()
+        {
+        }
+
+        public void enableLocation()
+        {
+            var manager = new CLLocationManager();
+
+            if (manager.RespondsToSelector(new ObjCRuntime.Selector("requestAlwaysAuthorization")))
+                manager.RequestAlwaysAuthorization();
+        }
+
+        public void Hide()
+        {
+            
+        }
+
+        public void Show(string title, string messafe)
+        {
+            
+        }
+    }
+}
