@@ -2,14 +2,12 @@ using System;
 using System.Collections.Generic;
 using System.Net.Http;
 
-using Plugin.LatestVersion;
-
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
 using Newtonsoft.Json.Linq;
 
-using FENVORIO.Helpers;
+using FENVORIO.Helper;
 using FENVORIO.Models;
 using FENVORIO.Views;
 
@@ -51,6 +49,7 @@ namespace FENVORIO
                 {
                         if (current_day < 7)
                         {
+                            MainPage = new NavigationPage(new SplashScreen());
                             Authenticate();
                         }
                         else
@@ -91,6 +90,16 @@ namespace FENVORIO
         {
             // Handle when your app resumes
         }
+        /// <summary>Keeps App.Navigation on the navigation of the page shown.</summary>
+        protected override void OnPropertyChanged(string propertyName = null)
+        {
+            base.OnPropertyChanged(propertyName);
+            if (propertyName == nameof(MainPage))
+            {
+                Navigation = MainPage?.Navigation;
+            }
+        }
+
         private async void Authenticate()
         {
             string token = await ApiRequestHelper.GetToken();
@@ -101,7 +110,7 @@ namespace FENVORIO
             }
             else
             {
-                MainPage = new NavigationPage(new MainTabPage());
+                MainPage = new NavigationPage(new MyTabPage(new SearchView()));
 
             }
         }

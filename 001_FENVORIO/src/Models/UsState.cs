@@ -48,6 +48,15 @@ public class USState
 {
     public string Name { set { } }
     private string name;
+
+    public USState(string name)
+    {
+        this.name = name;
+    }
+
+    public string Text => name;
+
+    public string State => name;
 }
 
 public enum Gender

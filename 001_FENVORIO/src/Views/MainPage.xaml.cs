@@ -4,7 +4,9 @@ namespace FENVORIO
 
     using System.Net.Http;
 
+    using FENVORIO.Helper;
     using FENVORIO.Models;
+    using FENVORIO.Views;
     using FENVORIO.Interface;
 
     using Xamarin.Essentials;
@@ -36,7 +38,8 @@ namespace FENVORIO
         {
             if(this.CheckBox.IsChecked)
             {
-                Application.Current.MainPage = new PrimaryTabbedPage();
+                UserHelper.IsFirstLunch ??= DateTime.Now;
+                Application.Current.MainPage = new NavigationPage(new MyTabPage(new SearchView()));
             }
             else
             {

@@ -9,6 +9,7 @@ namespace FENVORIO.Controls
 
         public Color LineColor
         {
+            get { return (Color)GetValue(LineColorProperty); }
             set { SetValue(LineColorProperty, value); }
         }
     }

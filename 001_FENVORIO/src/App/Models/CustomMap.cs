@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using Xamarin.Forms.Maps;
 
 namespace FENVORIO.Models
@@ -9,7 +10,7 @@ namespace FENVORIO.Models
 
         public void OnTap(Position coordinate)
         {
-            OnTap(new TapEventArgs(coordinate));
+            OnTap(new TapEventArgs(coordinate) { MapPin = Pins.FirstOrDefault(p => p.Position.Equals(coordinate)) });
         }
 
         public CustomMap()

@@ -33,6 +33,7 @@ namespace FENVORIO.Views
             InitializeComponent();
 
             searchButton.Style = Application.Current.Resources["ButtonBase_Style"] as Style;
+            UsStateList();
         }
 
 
@@ -84,7 +85,7 @@ namespace FENVORIO.Views
                     if ((sender as Entry).Text.Length > 2)
                     {
                         locationSuggestionList.IsVisible = !string.IsNullOrWhiteSpace((sender as Entry).Text);
-                        string baseUrl = "https://api.geoapify.com/v1/geocode/autocomplete?text=" + Uri.EscapeDataString((sender as Entry).Text) + "&apiKey=YOUR_GEOAPIFY_API_KEY";
+                        string baseUrl = FENVORIO.Helper.Constant.AutocompleteUrl + "?text=" + Uri.EscapeDataString((sender as Entry).Text) + "&apiKey=YOUR_GEOAPIFY_API_KEY";
 
                         string urlContent = await RestClient.Instance.GetStream(baseUrl);
 
@@ -129,7 +130,7 @@ namespace FENVORIO.Views
         {
             HttpProgressClient httpProgressClient = new HttpProgressClient();
 
-            string baseUrl = "https://www.registrysearch.example/covid/api/national/search";
+            string baseUrl = FENVORIO.Helper.Constant.MainUrl + "search";
 
             if (!string.IsNullOrEmpty(stateName.SelectedItem as string) && !string.IsNullOrWhiteSpace(FirstName.Text))
             {
@@ -150,6 +151,7 @@ namespace FENVORIO.Views
             var result = await httpProgressClient.GetStringAsync(baseUrl);
 
             searchResponse = result != null ? JsonConvert.DeserializeObject<SearchModel>(result) : null;
+            HandOnSearchResponse();
 
         }
 
@@ -160,11 +162,33 @@ namespace FENVORIO.Views
             if (location != null)
             {
 
+                location.Distance = milesCount.SelectedItem as string;
                 searchResponse = await new ApiClient<SearchModel>().GetSearchData(location);
+                HandOnSearchResponse();
 
             }
         }
 
+
+        // The search's result becomes App.SearchModel and opens the results page, as in SearchPageViewModel.
+        private async void HandOnSearchResponse()
+        {
+            if (searchResponse == null)
+            {
+                App.SearchModel.status = "202";
+                await Application.Current.MainPage.DisplayAlert("Alert!.", "Please! Check Your Network Connection.", "Ok");
+                return;
+            }
+            App.SearchModel = searchResponse;
+            if (searchResponse.status == "200" && searchResponse.count != "0")
+            {
+                await App.Navigation.PushAsync(new SearchListView(searchResponse));
+            }
+            else
+            {
+                await Application.Current.MainPage.DisplayAlert("", "There are " + searchResponse.count + " results for this search. Please check your name spelling or try alternative search terms.", "OK");
+            }
+        }
 
         public void MileSelected()
         {

@@ -22,7 +22,7 @@ namespace FENVORIO.Views
                 }
                 public void NavigationMainPage()
                 {
-                    Navigation.PushAsync(new NavigationPage(new MainView()));
+                    Navigation.PushAsync(new NavigationPage(new MainPage()));
                 }
         }
 }

@@ -6,6 +6,6 @@ namespace FENVORIO.Models
 	{
 		private Geometry _geometry { get; set; }
 		[JsonProperty("geometry")]
-		public Geometry Geometry { set => _geometry = value; }
+		public Geometry Geometry { get => _geometry; set => _geometry = value; }
 	}
 }

@@ -7,7 +7,7 @@ namespace FENVORIO.Models
 	{
 		private Location _location;
 		[JsonProperty("location")]
-		public Location Location { set => _location = value; }
+		public Location Location { get => _location; set => _location = value; }
 		private Viewport _viewport;
 		[JsonProperty("viewport")]
 		public Viewport Viewport { set => _viewport = value; }

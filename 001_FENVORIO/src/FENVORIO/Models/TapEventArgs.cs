@@ -8,5 +8,13 @@ namespace FENVORIO.Models
 	{
 		private Position _position;
 		public Position Position { set => _position = value; }
+
+		public TapEventArgs(Position position)
+		{
+			_position = position;
+		}
+
+		/// <summary>The pin at the tapped position.</summary>
+		public Pin MapPin { get; set; }
 	}
 }

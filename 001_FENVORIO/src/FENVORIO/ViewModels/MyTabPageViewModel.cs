@@ -4,6 +4,7 @@ using Xamarin.Forms;
 
 using Rg.Plugins.Popup.Extensions;
 
+using FENVORIO.Constants;
 using FENVORIO.Views;
 
 namespace FENVORIO.ViewModels
@@ -16,6 +17,8 @@ namespace FENVORIO.ViewModels
         private bool isHomeSelected;
         private bool isSearchSelected;
         private bool isUserSelected;
+        private ContentView _mainContentView;
+        private readonly ContentView _searchView;
         #region Constructor
         public MyTabPageViewModel()
         {
@@ -23,6 +26,11 @@ namespace FENVORIO.ViewModels
 
         public MyTabPageViewModel(ContentView contentView)
         {
+            _searchView = contentView;
+            OnHomeSelected = new Command(OnHomeTabTapped);
+            OnSearchSelected = new Command(OnSearchTabTapped);
+            OnUserSelected = new Command(OnUserTabTapped);
+            OnSearchTabTapped(null);
         }
         #endregion
 
@@ -53,6 +61,7 @@ namespace FENVORIO.ViewModels
         }
         public bool IsHomeSelected
         {
+            get => isHomeSelected;
             set
             {
                 isHomeSelected = value;
@@ -61,6 +70,7 @@ namespace FENVORIO.ViewModels
         }
         public bool IsSearchSelected
         {
+            get => isSearchSelected;
             set
             {
                 isSearchSelected = value;
@@ -69,6 +79,7 @@ namespace FENVORIO.ViewModels
         }
         public bool IsUserSelected
         {
+            get => isUserSelected;
             set
             {
                 isUserSelected = value;
@@ -77,8 +88,10 @@ namespace FENVORIO.ViewModels
         }
         public ContentView MainContentView
         {
+            get => _mainContentView;
             set
             {
+                _mainContentView = value;
                 OnPropertyChanged();
             }
         }
@@ -104,12 +117,23 @@ namespace FENVORIO.ViewModels
         #region Custom Events
         void OnHomeTabTapped(object s)
         {
+            SelectTab(0, new MapView(App.SearchModel));
         }
         void OnSearchTabTapped(object s)
         {
+            SelectTab(1, _searchView);
         }
         void OnUserTabTapped(object s)
         {
+            SelectTab(2, new AboutView());
+        }
+        void SelectTab(int index, ContentView view)
+        {
+            HomePageToolBarItems.SwipeTabIndex = index;
+            MainContentView = view;
+            IsHomeSelected = index == 0;
+            IsSearchSelected = index == 1;
+            IsUserSelected = index == 2;
         }
         #endregion
 

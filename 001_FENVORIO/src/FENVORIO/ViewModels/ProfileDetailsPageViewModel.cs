@@ -1,12 +1,10 @@
 using System.Collections.ObjectModel;
 using System.Windows.Input;
 
-using Xamarin.Essentials;
 using Xamarin.Forms;
 
 using Newtonsoft.Json;
 
-using FENVORIO.Helpers;
 using FENVORIO.Models;
 using FENVORIO.Views;
 
@@ -31,12 +29,20 @@ namespace FENVORIO.ViewModels
         public ProfileDetailsPageViewModel(Offender offender)
         {
             Offender = offender;
+            First_Name = offender.Name?.GivenName;
+            Middle_Name = offender.Name?.MiddleName;
+            Last_Name = offender.Name?.SurName;
+            Age = offender.Age;
+            Gender = offender.Gender;
+            AliasiteamSource = new ObservableCollection<Alias>(offender.Aliases ?? new Alias[0]);
+            LocationiteamSource = new ObservableCollection<Location>(offender.Locations ?? new Location[0]);
         }
 
         #region Property Members
 
         public ObservableCollection<Location> LocationiteamSource
         {
+            get => _locationIteamSource;
             set
             {
                 _locationIteamSource = value;
@@ -53,6 +59,7 @@ namespace FENVORIO.ViewModels
         }
         public ObservableCollection<Alias> AliasiteamSource
         {
+            get => _aliasIteamSource;
             set
             {
                 _aliasIteamSource = value;
@@ -61,6 +68,7 @@ namespace FENVORIO.ViewModels
         }
         public string First_Name
         {
+            get => _First_Name;
             set
             {
                 _First_Name = value;
@@ -69,6 +77,7 @@ namespace FENVORIO.ViewModels
         }
         public string Middle_Name
         {
+            get => _Middle_Name;
             set
             {
                 _Middle_Name = value;
@@ -77,6 +86,7 @@ namespace FENVORIO.ViewModels
         }
         public string Last_Name
         {
+            get => _Last_Name;
             set
             {
                 _Last_Name = value;
@@ -85,6 +95,7 @@ namespace FENVORIO.ViewModels
         }
         public string Age
         {
+            get => age;
             set
             {
                 age = value;
@@ -93,6 +104,7 @@ namespace FENVORIO.ViewModels
         }
         public string Gender
         {
+            get => gender;
             set
             {
                 gender = value;

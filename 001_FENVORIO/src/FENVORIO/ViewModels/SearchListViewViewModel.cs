@@ -1,6 +1,5 @@
 using FENVORIO.Models;
 using FENVORIO.Views;
-using ImageCircle.Forms.Plugin;
 using Xamarin.Forms;
 
 using System;
@@ -12,7 +11,7 @@ using Xamarin.Essentials;
 
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
-using FENVORIO.Helpers;
+using FENVORIO.Helper;
 
 namespace FENVORIO.ViewModels
 {
@@ -34,6 +33,7 @@ namespace FENVORIO.ViewModels
 
         public string ListCount
         {
+            get => _ListCount;
             set
             {
                 _ListCount = value;
@@ -42,6 +42,7 @@ namespace FENVORIO.ViewModels
         }
         public ObservableCollection<Offender> IteamSource
         {
+            get => _iteamSource;
             set
             {
                 _iteamSource = value;

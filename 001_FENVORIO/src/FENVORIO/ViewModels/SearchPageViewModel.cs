@@ -5,11 +5,12 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
 using System.Net.Http;
+using System.Threading.Tasks;
 
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 
-using FENVORIO.Helpers;
+using FENVORIO.Helper;
 using FENVORIO.Models;
 using FENVORIO.Views;
 using System.Windows.Input;
@@ -43,6 +44,7 @@ namespace FENVORIO.ViewModels
 
         public ObservableCollection<USState> US_State
         {
+            get => _us_State;
             set
             {
                 _us_State = value;
@@ -52,6 +54,7 @@ namespace FENVORIO.ViewModels
         }
         public string Distance
         {
+            get => _distance;
             set
             {
                 _distance = value;
@@ -60,6 +63,7 @@ namespace FENVORIO.ViewModels
         }
         public USState State_Name
         {
+            get => _state_Name;
             set
             {
                 _state_Name = value;
@@ -68,6 +72,7 @@ namespace FENVORIO.ViewModels
         }
         public string First_Name
         {
+            get => _first_Name;
             set
             {
                 _first_Name = value;
@@ -76,6 +81,7 @@ namespace FENVORIO.ViewModels
         }
         public string Last_Name
         {
+            get => _last_Name;
             set
             {
                 _last_Name = value;
@@ -92,6 +98,7 @@ namespace FENVORIO.ViewModels
         }
         public string City_Town
         {
+            get => _city_Town;
             set
             {
                 _city_Town = value;
@@ -100,6 +107,7 @@ namespace FENVORIO.ViewModels
         }
         public string PostalCode
         {
+            get => _postalCode;
             set
             {
                 _postalCode = value;
@@ -111,6 +119,12 @@ namespace FENVORIO.ViewModels
 
         #region Get US State List Method
         public async void UsStateList()
+        {
+            await GetStates();
+        }
+
+        /// <summary>The registry's states, which also become US_State; none, after the network alert, when it does not answer.</summary>
+        public async Task<ObservableCollection<USState>> GetStates()
         {
             ObservableCollection<USState> us_State = new ObservableCollection<USState>();
             IsBusy = true;
@@ -134,6 +148,7 @@ namespace FENVORIO.ViewModels
                 App.SearchModel.status = "202";
                 await App.Current.MainPage.DisplayAlert("Alert!.", "Please! Check Your Network Connection.", "Ok");
             }
+            return us_State;
         }
 
         #endregion
@@ -152,7 +167,7 @@ namespace FENVORIO.ViewModels
 
         public async void SearchByNameApi()
         {
-            var search_by = await ApiRequestHelper.SearchByName(_first_Name, _last_Name, _state_Name.Text);
+            var search_by = await ApiRequestHelper.SearchByName(_first_Name, _last_Name, _state_Name?.Text);
             if (search_by != null)
             {
                 string realResponse = await search_by.Content.ReadAsStringAsync();
@@ -169,7 +184,7 @@ namespace FENVORIO.ViewModels
                     }
                     else
                     {
-                        await App.Navigation.PushAsync(new SearchListViewPage(searchModel));
+                        await App.Navigation.PushAsync(new SearchListView(searchModel));
                     }
                 }
                 else
@@ -198,7 +213,7 @@ namespace FENVORIO.ViewModels
         }
         public async void SearchByLocationApi()
         {
-            var search_by = await ApiRequestHelper.SearchByLocation(_postalCode, _city_Town, _state_Name.Text, Mile, GoogleLongitude, GoogleLatitude);
+            var search_by = await ApiRequestHelper.SearchByLocation(_postalCode, _city_Town, _state_Name?.Text, Mile, GoogleLongitude, GoogleLatitude);
                  
             if (search_by != null)
             {
@@ -214,7 +229,7 @@ namespace FENVORIO.ViewModels
                     }
                     else
                     {
-                        await App.Navigation.PushAsync(new SearchListViewPage(searchModel));
+                        await App.Navigation.PushAsync(new SearchListView(searchModel));
                     }
                 }
                 else

@@ -8,7 +8,7 @@ namespace FENVORIO.Views
     public class Jurisdictions_Item
     {
         private string _name;
-        public string name { set => _name = value; }
+        public string name { get => _name; set => _name = value; }
 
     }
 }

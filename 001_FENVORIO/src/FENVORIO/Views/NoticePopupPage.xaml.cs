@@ -5,19 +5,12 @@ using System.Net.Http;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using Xamarin.Essentials;
-using Plugin.LatestVersion;
 
 using Rg.Plugins.Popup.Extensions;
 using Rg.Plugins.Popup.Pages;
-using Rg.Plugins.Popup.Events;
-using Rg.Plugins.Popup.Services;
-using Rg.Plugins.Popup.Animations;
-using ImageCircle.Forms.Plugin;
 
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
-
-using FENVORIO.Helpers;
 
 namespace FENVORIO.Views
 {
@@ -33,7 +26,7 @@ namespace FENVORIO.Views
 
         private async void Button_Clicked(object sender, EventArgs e)
         {
-            await Application.Current.MainPage.Navigation.PushAsync(new LandingPage());
+            await Application.Current.MainPage.Navigation.PushAsync(new MainPage());
         }
 
     }

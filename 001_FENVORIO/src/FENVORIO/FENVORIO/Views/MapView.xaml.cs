@@ -7,6 +7,7 @@ using FENVORIO.Services;
 using Rg.Plugins.Popup.Extensions;
 using Xamarin.Essentials;
 using Xamarin.Forms;
+using Xamarin.Forms.Maps;
 using Xamarin.Forms.Xaml;
 
 namespace FENVORIO.Views
@@ -18,6 +19,12 @@ namespace FENVORIO.Views
         {
             InitializeComponent();
             mapView.SearchList = searchResponse;
+            MessagingCenter.Unsubscribe<FetchPins>(MapHelper.Me, "fetchpin");
+            MessagingCenter.Subscribe<FetchPins>(MapHelper.Me, "fetchpin", fetchPins => MapHelper.Me.FetchPinsNear(new Position(fetchPins.latitude, fetchPins.longitude)));
+            if (Connectivity.NetworkAccess != NetworkAccess.Internet)
+            {
+                NoInternet();
+            }
         }
 
         public MapView()
@@ -67,6 +74,7 @@ namespace FENVORIO.Views
         private void TapLocationRecognizer_Clicked(object sender, TapEventArgs e)
         {
             var pin = (SexOffenderWebPin)e.MapPin;
+            MapHelper.selectedPin = pin;
             RedirectPageNotification.ImageCircleUrl = pin.WebImage;
             RedirectPageNotification.Name = pin.Label;
             RedirectPageNotification.PageURI = pin.OffenderUri;

@@ -3,11 +3,10 @@ using FENVORIO.Services;
 using Xamarin.Forms;
 using Rg.Plugins.Popup.Extensions;
 using Microsoft.AppCenter.Analytics;
-using FENVORIO.NotificationHandler;
 using Microsoft.AppCenter.Crashes;
-using Plugin.StoreReview;
 using Newtonsoft.Json;
 using FENVORIO.Constants;
+using FENVORIO.ViewModels;
 using Xamarin.Forms.Xaml;
 using System.Security.Cryptography;
 
@@ -23,6 +22,20 @@ namespace FENVORIO.Views
         {
             InitializeComponent();
             ReloadLastSearchViewTabTwo(contentView);
+        }
+
+        /// <summary>Shows the tabs, with the given view as the Search tab; selecting Home refills the zip-only jurisdictions.</summary>
+        public void ReloadLastSearchViewTabTwo(ContentView contentView)
+        {
+            var viewModel = new MyTabPageViewModel(contentView);
+            viewModel.PropertyChanged += (sender, e) =>
+            {
+                if (e.PropertyName == nameof(MyTabPageViewModel.IsHomeSelected))
+                {
+                    GetZipOnlyJurisdictions();
+                }
+            };
+            BindingContext = viewModel;
         }
 
         public void GetZipOnlyJurisdictions()

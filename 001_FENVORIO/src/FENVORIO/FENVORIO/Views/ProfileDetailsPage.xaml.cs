@@ -9,6 +9,7 @@ using Rg.Plugins.Popup.Extensions;
 using FENVORIO.IServices;
 using Newtonsoft.Json;
 using FENVORIO.Constants;
+using FENVORIO.ViewModels;
 
 namespace FENVORIO.Views
 {
@@ -20,6 +21,7 @@ namespace FENVORIO.Views
 
             if (offender != null)
             {
+                BindingContext = new ProfileDetailsPageViewModel(offender);
                 MapHelper.CurrentOffenderDp = offender.Extra.SmallImageURI;
                 try
                 {
@@ -72,6 +74,9 @@ namespace FENVORIO.Views
                 }
             }
         }
+
+        /// <summary>Shows the profile of the given page instead.</summary>
+        private void ReloadFrontPageWithNoSearchList(ProfileDetailsPage page) => BindingContext = page.BindingContext;
 
         private void ImageButton_Clicked(object sender, EventArgs e) => Browser.OpenAsync(MapHelper.CurrentOffenderDp.GoogleActualSearchUriLink(), new BrowserLaunchOptions
         {

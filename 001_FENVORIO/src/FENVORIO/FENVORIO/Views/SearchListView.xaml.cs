@@ -2,6 +2,7 @@ using System;
 using FENVORIO.Constants;
 using FENVORIO.Models;
 using FENVORIO.Services;
+using FENVORIO.ViewModels;
 using Rg.Plugins.Popup.Extensions;
 using Xamarin.Essentials;
 using Xamarin.Forms;
@@ -15,6 +16,7 @@ namespace FENVORIO.Views
         public SearchListView(SearchModel searchList)
         {
             InitializeComponent();
+            BindingContext = new SearchListViewViewModel(searchList);
         }
 
         private void ImageButton_Clicked(object sender, EventArgs e) => Browser.OpenAsync(ValueConformation.Instance.FENVORIOGeneralLink.OriginalString, new BrowserLaunchOptions

@@ -4,6 +4,7 @@ using FENVORIO.Constants;
 using FENVORIO.IServices;
 using FENVORIO.Models;
 using FENVORIO.Services;
+using FENVORIO.ViewModels;
 using Rg.Plugins.Popup.Extensions;
 using System;
 using Xamarin.Forms;
@@ -16,12 +17,16 @@ namespace FENVORIO.Views
         public SearchPage()
         {
             InitializeComponent();
+            ((SearchPageViewModel)BindingContext).UsStateList();
         }
 
         #region Picker Controls
 
         private void Distance_Picker_Tapped(object sender, EventArgs e)
         {
+            var viewModel = (SearchPageViewModel)BindingContext;
+            viewModel.Mile = Distance_Picker.SelectedItem as string;
+            viewModel.MileSelected();
             if (Distance_Picker.SelectedIndex == -1)
             {
                 Distance_Picker.Title = "";
