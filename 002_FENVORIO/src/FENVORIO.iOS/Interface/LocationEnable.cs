@@ -1,7 +1,6 @@
 using CoreLocation;
 using FENVORIO.Interface;
 using Rg.Plugins.Popup.Extensions;
-using FENVORIO.Pages.OffenderLocator;
 using FENVORIO.Services;
 using Xamarin.Forms;
 

@@ -1,4 +1,8 @@
 using Foundation;
+using FENVORIO.Interface;
+using FENVORIO.iOS.Interface;
+using FENVORIO.iOS.Services;
+using FENVORIO.IServices;
 using UIKit;
 using Xamarin.Forms.Platform.iOS;
 
@@ -21,7 +25,15 @@ namespace FENVORIO.iOS
     [Register("AppDelegate")]
     public class AppDelegate : FormsApplicationDelegate
     {
-               
+        public override bool FinishedLaunching(UIApplication app, NSDictionary options)
+        {
+            global::Xamarin.Forms.Forms.Init();
+            global::Xamarin.FormsMaps.Init();
+            global::Xamarin.Forms.DependencyService.Register<INotificationService, NotificationService>();
+            global::Xamarin.Forms.DependencyService.Register<ILocationInterface, LocationEnable>();
+            LoadApplication(new App());
+            return base.FinishedLaunching(app, options);
+        }
     }
 
 }

@@ -9,10 +9,7 @@ using Foundation;
 using MapKit;
 using FENVORIO.iOS.Renderer;
 using FENVORIO.Models;
-using FENVORIO.Popups;
-using FENVORIO.Renderer;
 using FENVORIO.Repository;
-using SDWebImage;
 using UIKit;
 using Xamarin.Forms;
 using Xamarin.Forms.Maps.iOS;
@@ -20,6 +17,7 @@ using Xamarin.Forms.Platform.iOS;
 using Image = UIKit.UIImage;
 using MCMapView = MapKit.MKMapView;
 using MCPosition = MapKit.MKMapCamera;
+using Map = FENVORIO.Views.MyMap;
 [assembly: ExportRenderer(typeof(Map), typeof(CustomMapRenderer))]
 namespace FENVORIO.iOS.Renderer
 {
@@ -96,6 +94,7 @@ namespace FENVORIO.iOS.Renderer
 
 
                 var p = mkView.SelectedAnnotations;
+                ((Map)Element).OnTap(new Xamarin.Forms.Maps.Position(p[0].Coordinate.Latitude, p[0].Coordinate.Longitude));
                 mkView.DeselectAnnotation(p.FirstOrDefault(), true);
 
             }

@@ -1,4 +1,3 @@
-using CoreAnimation;
 using CoreGraphics;
 using FENVORIO.Controls;
 using FENVORIO.iOS.Renderer;
