@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Threading.Tasks;
 using FENVORIO.iOS.Layout;
 using FENVORIO.iOS.Renderer;
 using FENVORIO.Models;
@@ -29,7 +30,7 @@ namespace FENVORIO.Tests
         static MKMapView Native(MyMap map) => Phone.Get(() => ((CustomMapRenderer)Platform.GetRenderer(map)).Control as MKMapView);
 
         [Fact]
-        public void RendererCentresOnTheResultsSavesTheSpotAndPinsEachResultLocationAndTheOffendersNearIt()
+        public async Task RendererCentresOnTheResultsSavesTheSpotAndPinsEachResultLocationAndTheOffendersNearIt()
         {
             FetchPins sent = null;
             MessagingCenter.Subscribe<FetchPins>(this, "fetchpin", fetchPins => sent = fetchPins);
@@ -37,7 +38,7 @@ namespace FENVORIO.Tests
             MessagingCenter.Unsubscribe<FetchPins>(this, "fetchpin");
             Assert.Equal((39.799, -89.644), (sent.latitude, sent.longitude));
             Assert.Equal((39.799, -89.644), (Native(map).CenterCoordinate.Latitude, Native(map).CenterCoordinate.Longitude));
-            Assert.Equal("[39.799,-89.644]", SecureStorage.GetAsync("location").Result);
+            Assert.Equal("[39.799,-89.644]", await SecureStorage.GetAsync("location"));
             Phone.Until(() => map.Pins.Count == 4);
             Assert.Equal(new[] { "Curtis Lee Quimby", "Denise Marie Pettigrew", "Walter James Halloran", "Walter James Halloran" }, map.Pins.Select(p => p.Label).OrderBy(l => l));
             Phone.Until(() => Native(map).Annotations.All(a => ((CustomMKAnnotationView)Native(map).ViewForAnnotation(a)).Offender.Full_Name == a.Title));

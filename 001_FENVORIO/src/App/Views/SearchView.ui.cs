@@ -23,7 +23,7 @@ namespace FENVORIO.Views
 
         private void InitializeComponent()
         {
-            location = new Entry { StyleId = "location", };
+            location = new Entry { StyleId = "location" };
             location.TextChanged += LocationTextChanged;
             milesCount = new CustomPicker { StyleId = "milesCount", Title = "Miles", ItemsSource = new List<string> { "0.1", "1", "5", "10", "25", "50" } };
             milesCount.SelectedIndexChanged += (sender, e) => MileSelected();
