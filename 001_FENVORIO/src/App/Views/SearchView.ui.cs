@@ -41,7 +41,7 @@ namespace FENVORIO.Views
                     (locationSuggestionList = new ListView { StyleId = "locationSuggestionList", IsVisible = false }),
                     milesCount,
                     searchButton,
-                    (switchButtonImage = new Image { StyleId = "switchButtonImage", Source = "search" }),
+                    (switchButtonImage = new Image { StyleId = "switchButtonImage" }),
                     (searchLabel = new Label { StyleId = "searchLabel", IsVisible = false }),
                     (loader = new ActivityIndicator { StyleId = "loader", IsVisible = false })
                 }

@@ -22,10 +22,10 @@ namespace FENVORIO.Views
         {
             mapView = new MyMap { StyleId = "mapView" };
             mapView.Tap += TapLocationRecognizer_Clicked;
-            TapLocationRecognizer = new TapGestureRecognizer { Command = new Command(command => (command as ICommand)?.Execute(null)) };
-            TapInformationRecognizer = new TapGestureRecognizer();
+            TapLocationRecognizer = new TapGestureRecognizer { StyleId = "TapLocationRecognizer", Command = new Command(command => (command as ICommand)?.Execute(null)) };
+            TapInformationRecognizer = new TapGestureRecognizer { StyleId = "TapInformationRecognizer" };
             TapInformationRecognizer.Tapped += TapGestureRecognizer_Tapped_1;
-            var info = new Image { StyleId = "InfoIcon", Source = "info" };
+            var info = new Image { StyleId = "InfoIcon" };
             info.GestureRecognizers.Add(TapInformationRecognizer);
             Content = new StackLayout
             {

@@ -11,7 +11,7 @@ namespace FENVORIO.Views
 
         private void InitializeComponent()
         {
-            var searchByImage = new ImageButton { StyleId = "SearchByImage", Source = "search" };
+            var searchByImage = new ImageButton { StyleId = "SearchByImage" };
             searchByImage.Clicked += ImageButton_Clicked;
             Content = new StackLayout
             {

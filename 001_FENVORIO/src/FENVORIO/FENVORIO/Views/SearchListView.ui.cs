@@ -22,7 +22,7 @@ namespace FENVORIO.Views
             };
             offenders.SetBinding(ListView.ItemsSourceProperty, "IteamSource");
             offenders.ItemSelected += (sender, e) => ((SearchListViewViewModel)BindingContext).FlowListView_ItemSelected.Execute(e.SelectedItem);
-            var info = new ImageButton { StyleId = "InfoButton", Source = "info" };
+            var info = new ImageButton { StyleId = "InfoButton" };
             info.Clicked += ImageButton_Clicked;
             Content = new StackLayout { Children = { count, offenders, info } };
         }

@@ -23,7 +23,7 @@ namespace FENVORIO.Views
             Distance_Picker.SelectedIndexChanged += Distance_Picker_Tapped;
             var tap = new TapGestureRecognizer();
             tap.Tapped += TapGestureRecognizer_Tapped;
-            CircularImagePicker = new Image { StyleId = "CircularImagePicker", Source = "search" };
+            CircularImagePicker = new Image { StyleId = "CircularImagePicker" };
             CircularImagePicker.GestureRecognizers.Add(tap);
             Content = new StackLayout
             {
