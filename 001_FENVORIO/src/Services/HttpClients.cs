@@ -6,8 +6,6 @@ namespace FENVORIO.Services
 
     using Newtonsoft.Json;
 
-    using Xamarin.Essentials;
-
     using FENVORIO.Helper;
     using FENVORIO.Models;
 
@@ -46,7 +44,11 @@ namespace FENVORIO.Services
 
     public static class NetworkStatus
     {
-        public static Task<bool> CheckNetworkStatus() => Task.FromResult(Connectivity.NetworkAccess == NetworkAccess.Internet);
+        public static Task<bool> CheckNetworkStatus()
+        {
+            Constant.CheckConnection();
+            return Task.FromResult(Constant.Internet);
+        }
     }
 
     public class ConsoleLog
