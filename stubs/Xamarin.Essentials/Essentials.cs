@@ -73,7 +73,6 @@ public static class Browser
 {
     public static Task OpenAsync(string uri, BrowserLaunchOptions options) => OpenAsync(new Uri(uri), options);
 
-    /// <summary>The device's browser opens the address; here it is printed.</summary>
     public static Task OpenAsync(Uri uri, BrowserLaunchOptions options)
     {
         Console.WriteLine("[browser] " + uri.AbsoluteUri);
@@ -90,7 +89,6 @@ public class Location
 
 public static class Geolocation
 {
-    /// <summary>The device's location, or null when it has none.</summary>
     public static Task<Location> GetLastKnownLocationAsync()
     {
         var parts = Environment.GetEnvironmentVariable("FENVORIO_DEVICE_LOCATION")?.Split(',');

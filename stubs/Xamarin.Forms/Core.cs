@@ -18,7 +18,6 @@ public sealed class BindableProperty
 {
     BindableProperty() { }
     public string PropertyName { get; private set; }
-    public Type ReturnType { get; private set; }
     public object DefaultValue { get; private set; }
     public BindingMode DefaultBindingMode { get; private set; }
     internal BindingPropertyChangedDelegate Changed;
@@ -26,12 +25,11 @@ public sealed class BindableProperty
     public static BindableProperty Create(string propertyName, Type returnType, Type declaringType, object defaultValue = null,
         BindingMode defaultBindingMode = BindingMode.OneWay, BindingPropertyChangedDelegate propertyChanged = null) => new BindableProperty
     {
-        PropertyName = propertyName, ReturnType = returnType, DefaultBindingMode = defaultBindingMode, Changed = propertyChanged,
+        PropertyName = propertyName, DefaultBindingMode = defaultBindingMode, Changed = propertyChanged,
         DefaultValue = defaultValue ?? (returnType.IsValueType ? Activator.CreateInstance(returnType) : null)
     };
 }
 
-/// <summary>A path on the binding context, read by reflection (dots go deeper).</summary>
 public class Binding
 {
     public Binding(string path) { Path = path; }
@@ -126,12 +124,10 @@ public class Element : BindableObject
         set { parent = value; InheritContext(value?.BindingContext); OnPropertyChanged(); }
     }
 
-    /// <summary>The elements directly below this one.</summary>
     public virtual IEnumerable<Element> LogicalChildren => Enumerable.Empty<Element>();
 
     public IEnumerable<Element> Descendants() => LogicalChildren.Where(c => c != null).SelectMany(c => new[] { c }.Concat(c.Descendants()));
 
-    /// <summary>The element below this one whose StyleId is <paramref name="name"/>.</summary>
     public object FindByName(string name) => Descendants().FirstOrDefault(e => e.StyleId == name);
 
     protected override void OnBindingContextChanged()
@@ -140,7 +136,6 @@ public class Element : BindableObject
     }
 }
 
-/// <summary>A list of child elements that become children of their owner.</summary>
 public class ElementCollection<T> : Collection<T> where T : Element
 {
     readonly Element owner;
@@ -220,14 +215,11 @@ public static class DependencyService
     static readonly List<Type> implementations = new List<Type>();
     static readonly Dictionary<Type, object> instances = new Dictionary<Type, object>();
 
-    public static void Register<T>() where T : class => Register<T, T>();
-
     public static void Register<T, TImpl>() where T : class where TImpl : class, T
     {
         lock (implementations) implementations.Insert(0, typeof(TImpl));
     }
 
-    /// <summary>The one instance of the latest registered implementation of T.</summary>
     public static T Resolve<T>() where T : class
     {
         lock (implementations)
@@ -239,7 +231,6 @@ public static class DependencyService
     }
 }
 
-/// <summary>Names the platform renderer of an element type.</summary>
 [AttributeUsage(AttributeTargets.Assembly, AllowMultiple = true)]
 public sealed class ExportRendererAttribute : Attribute
 {

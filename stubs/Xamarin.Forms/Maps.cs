@@ -8,7 +8,6 @@ namespace Xamarin.Forms.Maps;
 
 public enum MapType { Street, Satellite, Hybrid, Terrain, None }
 
-public enum PinType { Generic, Place, SavedPin, SearchResult }
 
 public struct Position
 {
@@ -54,7 +53,6 @@ public class Pin
     public string Label { get; set; }
     public string Address { get; set; }
     public Position Position { get; set; }
-    public PinType Type { get; set; }
 }
 
 public class Map : View

@@ -14,7 +14,6 @@ public interface INavigation
     Task<Page> PopAsync();
 }
 
-/// <summary>An alert handed to the platform; its task ends when the user answers.</summary>
 public class AlertArguments
 {
     public AlertArguments(string title, string message, string accept, string cancel)
@@ -129,7 +128,6 @@ public class Application : Element
 
     public override IEnumerable<Element> LogicalChildren => new Element[] { mainPage };
 
-    /// <summary>Called by the platform once the application is loaded.</summary>
     public void SendStart() => OnStart();
 
     protected virtual void OnStart() { }
@@ -154,7 +152,6 @@ public struct Color
     public static Color DarkCyan => FromHex("#008B8B");
     public static Color Azure => FromHex("#F0FFFF");
 
-    /// <summary>Parses #RGB, #RRGGBB or #AARRGGBB.</summary>
     public static Color FromHex(string hex)
     {
         hex = hex.TrimStart('#');
@@ -171,7 +168,6 @@ public struct Color
         : $"#{(int)(A * 255):X2}{(int)(R * 255):X2}{(int)(G * 255):X2}{(int)(B * 255):X2}";
 }
 
-/// <summary>Where an image comes from: a file name, an address or an embedded resource.</summary>
 public class ImageSource
 {
     readonly string description;

@@ -43,7 +43,6 @@ public class NavigableElement : Element
 {
     Style style;
 
-    /// <summary>The navigation of the NavigationPage that holds this element.</summary>
     public virtual INavigation Navigation => (Parent as NavigableElement)?.Navigation;
 
     public Style Style
@@ -194,7 +193,6 @@ public class Picker : View
     public Binding ItemDisplayBinding { get; set; }
     public event EventHandler SelectedIndexChanged;
 
-    /// <summary>The text the picker shows for an item.</summary>
     public string ItemText(object item) => Convert.ToString(ItemDisplayBinding == null ? item : ItemDisplayBinding.Read(item));
 
     void IndexChanged()
@@ -241,7 +239,6 @@ public class Easing
 
 public static class ViewExtensions
 {
-    /// <summary>Scales the element; the change is immediate, so the animation is never cancelled.</summary>
     public static Task<bool> ScaleTo(this VisualElement view, double scale, uint length = 250, Easing easing = null)
     {
         view.Scale = scale;

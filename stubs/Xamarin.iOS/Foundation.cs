@@ -19,7 +19,6 @@ namespace Foundation
     public class NSObject
     {
         public void InvokeOnMainThread(Action action) => UILoop.Invoke(action);
-        public void BeginInvokeOnMainThread(Action action) => UILoop.Post(action);
 
         // "requestX:" -> a public method RequestX
         public bool RespondsToSelector(ObjCRuntime.Selector sel) =>

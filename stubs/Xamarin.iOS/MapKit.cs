@@ -73,7 +73,6 @@ public class MKMapView : UIView
     public void SetRegion(MKCoordinateRegion region, bool animated) => this.region = region;
     public void SetCenterCoordinate(CLLocationCoordinate2D coordinate, bool animated) => region.Center = coordinate;
 
-    // Keeps the annotation and, as iOS does when it shows it, asks for its view.
     public void AddAnnotation(IMKAnnotation annotation)
     {
         annotations.Add(annotation);

@@ -33,7 +33,6 @@ namespace Xamarin
 
 namespace Xamarin.Forms.Maps.iOS
 {
-    // Shows a Forms map's pins and visible region on a native map.
     public class MapRenderer : ViewRenderer<View, UIView>
     {
         readonly Dictionary<Pin, IMKAnnotation> annotations = new();

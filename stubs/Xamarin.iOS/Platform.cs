@@ -178,7 +178,6 @@ public static class Platform
 
     static MKMapView NativeMap(Map map) => (GetRenderer(map) as MapRenderer)?.Control as MKMapView;
 
-    // Executes one typed command (on the UI thread).
     public static void Input(string line)
     {
         var words = line.Trim().Split(' ', 3);

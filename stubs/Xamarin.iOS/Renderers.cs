@@ -79,7 +79,6 @@ public class FormsApplicationDelegate : UIApplicationDelegate
 {
     bool loaded;
 
-    // Hands the app to the platform (pages, alerts) and starts it.
     protected void LoadApplication(Application application)
     {
         Application.Current = application ?? throw new ArgumentNullException(nameof(application));

@@ -14,7 +14,6 @@ public class UIApplication : NSObject
 {
     public static UIApplication SharedApplication { get; } = new();
 
-    // Creates the class registered as delegateClassName and runs the phone (Platform.Run).
     public static void Main(string[] args, string principalClassName, string delegateClassName)
     {
         var type = Assembly.GetEntryAssembly().GetTypes().FirstOrDefault(t => t.GetCustomAttribute<RegisterAttribute>()?.Name == delegateClassName)
@@ -73,7 +72,6 @@ public class UIView : NSObject
         Superview = null;
     }
 
-    // Called once the view is shown; a plain view draws nothing.
     public virtual void Draw(CGRect rect) { }
 }
 

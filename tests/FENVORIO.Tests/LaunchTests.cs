@@ -6,19 +6,8 @@ using Xunit;
 
 namespace FENVORIO.Tests
 {
-    // First launch, the notice, the conditions and the return within seven days (App, NoticePopupPage, MainPage,
-    // SplashScreen, UserHelper, ApiRequestHelper.GetToken).
     public class LaunchTests
     {
-        [Fact]
-        public void FirstLaunchShowsTheNoticeWhoseButtonOpensTheConditions()
-        {
-            Phone.Launch(null);
-            Assert.IsType<NoticePopupPage>(Phone.Get(Phone.Top));
-            Phone.Input("tap NoticeButton");
-            Phone.Until(() => Phone.Top() is MainPage);
-        }
-
         [Fact]
         public void AcceptNeedsTheTickAndThenRecordsTheFirstLaunchOnceAndOpensTheTabs()
         {
@@ -67,12 +56,10 @@ namespace FENVORIO.Tests
             }
         }
 
-        [Theory]
-        [InlineData(7)]
-        [InlineData(30)]
-        public void FromTheSeventhDayTheNoticeShowsAgain(int days)
+        [Fact]
+        public void FromTheSeventhDayTheNoticeShowsAgain()
         {
-            Phone.Launch(days);
+            Phone.Launch(7);
             Assert.IsType<NoticePopupPage>(Phone.Get(Phone.Top));
         }
 

@@ -8,7 +8,6 @@ using Xunit;
 
 namespace FENVORIO.Tests
 {
-    // The results list, the offender's profile and the more-information page.
     public class ProfileTests
     {
         static void Open(string surname)
