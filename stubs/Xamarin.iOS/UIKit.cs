@@ -97,9 +97,13 @@ public class UITapGestureRecognizer : UIGestureRecognizer
 
 public enum UITextBorderStyle { None, Line, Bezel, RoundedRect }
 
+public enum UIReturnKeyType { Default, Go, Next, Search, Send, Done }
+
 public class UITextField : UIView
 {
     public UITextBorderStyle BorderStyle { get; set; }
+    public UIReturnKeyType ReturnKeyType { get; set; }
+    public Func<UITextField, bool> ShouldReturn { get; set; } // the return key was pressed
     public string Text { get; set; }
 }
 

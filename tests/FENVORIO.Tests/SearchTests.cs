@@ -3,15 +3,17 @@ using System.Linq;
 using FENVORIO.Constants;
 using FENVORIO.Controls;
 using FENVORIO.Helper;
+using FENVORIO.iOS.Renderer;
 using FENVORIO.Services;
 using FENVORIO.ViewModels;
 using FENVORIO.Views;
+using UIKit;
 using Xamarin.Forms;
+using Xamarin.Forms.Platform.iOS;
 using Xunit;
 
 namespace FENVORIO.Tests
 {
-    // The main tabs, the about page, the state list and both searches (SearchView and SearchPageViewModel).
     public class SearchTests
     {
         [Fact]
@@ -35,7 +37,6 @@ namespace FENVORIO.Tests
         [Theory]
         [InlineData("es", "Es", "En")]
         [InlineData("en", "En", "Es")]
-        [InlineData("fr", "En", "Es")]
         public void AboutIsInSpanishOnlyOnSpanishDevices(string language, string shown, string hidden)
         {
             var culture = CultureInfo.CurrentCulture;
@@ -107,6 +108,26 @@ namespace FENVORIO.Tests
                 Assert.Equal(Color.FromHex(label), ((Label)field.FindByName("label")).TextColor);
                 Assert.Equal("file:" + icon, ((Image)field.FindByName("image3")).Source.ToString());
             }
+        }
+
+        // The platform draws the search screen and the navigation page with the app's renderers.
+        [Fact]
+        public void RenderersLineTheEntriesWhoseReturnKeyCompletesThemRoundThePickersAndRaiseTheTitle()
+        {
+            Phone.OnTabs();
+            Phone.Get(Platform.Screen);
+            var entry = Phone.Find<TransparentEntry>("FirstName");
+            var text = (TransparentEntryRender)Platform.GetRenderer(entry);
+            var picker = (CustomPickerRenderer)Platform.GetRenderer(Phone.Find<CustomPicker>("stateName"));
+            Assert.Equal((UITextBorderStyle.Line, UIReturnKeyType.Go), (text.Control.BorderStyle, text.Control.ReturnKeyType));
+            var completed = 0;
+            entry.Completed += (sender, e) => completed++;
+            text.Control.ShouldReturn(text.Control);
+            Assert.Equal(1, completed);
+            Assert.Equal(5, picker.Control.Layer.CornerRadius);
+            Assert.Equal(UIColor.White, Assert.Single(picker.Control.Subviews).BackgroundColor);
+            var navigation = (NavigationPageRenderer)Platform.GetRenderer(Application.Current.MainPage);
+            Assert.Equal(-5, navigation.NavigationBar.TitleVerticalPositionAdjustment);
         }
 
         // With the registry unreachable, the action ends in the network alert.

@@ -9,6 +9,7 @@ namespace FENVORIO.Controls
 
         public string Image
         {
+            get { return (string)GetValue(ImageProperty); }
             set { SetValue(ImageProperty, value); }
         }
     }

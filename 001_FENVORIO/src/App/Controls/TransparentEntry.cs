@@ -12,6 +12,7 @@ namespace FENVORIO.Controls
 
         public new ReturnType ReturnType
         {
+            get { return (ReturnType)GetValue(ReturnTypeProperty); }
             set { SetValue(ReturnTypeProperty, value); }
         }
 

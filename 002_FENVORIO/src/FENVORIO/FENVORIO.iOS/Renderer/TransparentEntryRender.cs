@@ -1,3 +1,4 @@
+using System;
 using FENVORIO.Controls;
 using FENVORIO.iOS.Renderer;
 using UIKit;
@@ -33,6 +34,8 @@ namespace FENVORIO.iOS.Renderer
         private void SetReturnType(TransparentEntry entry)
         {
             var base_entry = (TransparentEntry) this.Element as TransparentEntry;
+            Control.ReturnKeyType = Enum.Parse<UIReturnKeyType>(entry.ReturnType.ToString());
+            Control.ShouldReturn = field => { base_entry.InvokeCompleted(); return true; };
 
 
         }
