@@ -14,7 +14,6 @@ using Xunit;
 
 namespace FENVORIO.Tests
 {
-    // The offender map (MapView, MyMap, MapHelper, UtilityMethods, the popups) and its iOS renderer.
     public class MapTests
     {
         // The Home tab's map after a search for Halloran, around Halloran's first location, with a radius in miles.
@@ -76,10 +75,10 @@ namespace FENVORIO.Tests
         }
 
         [Fact]
-        public void CurrentLocationMovesTheNativeMapToTheDevice()
+        public void CurrentLocationAsksForLocationPermissionThenMovesTheNativeMapToTheDevice()
         {
             var map = Map(5);
-            Phone.Input("tap CurrentLocation");
+            Assert.Contains("[location] the app asks to use your location", Phone.Printed(() => Phone.Input("tap CurrentLocation")));
             Phone.Until(() => Native(map).CenterCoordinate.Latitude == 39.7817 && Native(map).CenterCoordinate.Longitude == -89.6501);
         }
 

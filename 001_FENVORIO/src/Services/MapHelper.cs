@@ -11,6 +11,7 @@ namespace FENVORIO.Services
     using Xamarin.Forms.Maps;
 
     using FENVORIO.Helper;
+    using FENVORIO.Interface;
     using FENVORIO.Models;
     using FENVORIO.Views;
 
@@ -103,6 +104,7 @@ namespace FENVORIO.Services
 
         public async void SetUpUserCurrentLocation()
         {
+            DependencyService.Resolve<ILocationInterface>().enableLocation();
             var location = await Xamarin.Essentials.Geolocation.GetLastKnownLocationAsync();
             if (location != null)
             {
