@@ -16,7 +16,7 @@ namespace FENVORIO.Helper
         /// <summary>
         /// look function for key with T type value containment
         /// </summary>
-        public static async Task StoreValueInSecureStorage<T>(string key, T value) where T : new()
+        public static async Task StoreValueInSecureStorage<T>(string key, T value)
         {
             try
             {
@@ -48,6 +48,7 @@ namespace FENVORIO.Helper
         {
             try
             {
+                Constant.CheckConnection();
                 if (Constant.Internet == true)
                 {
                     await Application.Current.MainPage.DisplayAlert(Title, Message, ButtonText);
