@@ -35,7 +35,7 @@ namespace FENVORIO.iOS.Renderer
         {
             var base_entry = (TransparentEntry) this.Element as TransparentEntry;
             Control.ReturnKeyType = Enum.Parse<UIReturnKeyType>(entry.ReturnType.ToString());
-            Control.ShouldReturn = field => { base_entry.InvokeCompleted(); return true; };
+            Control.ShouldReturn = field => { entry.InvokeCompleted(); return true; };
 
 
         }
