@@ -62,11 +62,15 @@ namespace FENVORIO.Tests
         {
             Phone.SearchByName("Halloran");
             Phone.Input("back");
-            Phone.Input("type LastName Nobody");
+            Assert.False(Phone.Find<Label>("searchLabel").IsVisible);
+            Phone.Input("pick stateName TX");
             Phone.Input("tap searchButton");
             Phone.Until(() => Phone.Alert("There are 0 results for this search."));
             Phone.Input("yes");
             Unreachable(() => Phone.Input("tap searchButton"));
+            Phone.Input("yes");
+            Phone.Input("type LastName ");
+            Assert.False(Phone.Get(() => { Platform.Input("tap searchButton"); return Phone.Find<Label>("searchLabel").IsVisible; }));
 
             var model = new SearchPageViewModel { First_Name = "Denise", State_Name = new Models.USState("IL") };
             Phone.Do(() => model.Search_ByName_Command.Execute(null));

@@ -56,6 +56,10 @@ namespace FENVORIO.Views
             {
                 SearchByLocationApi();
             }
+            else
+            {
+                SearchEnded();
+            }
         }
 
         #region TextChanged
@@ -132,7 +136,7 @@ namespace FENVORIO.Views
 
             string baseUrl = FENVORIO.Helper.Constant.MainUrl + "search";
 
-            if (!string.IsNullOrEmpty(stateName.SelectedItem as string) && !string.IsNullOrWhiteSpace(FirstName.Text))
+            if (!string.IsNullOrEmpty(stateName.SelectedItem as string) && (!string.IsNullOrWhiteSpace(FirstName.Text) || !string.IsNullOrWhiteSpace(LastName.Text)))
             {
                 city.IsEnabled = true;
 
@@ -140,12 +144,17 @@ namespace FENVORIO.Views
 
             }
 
-            else if (string.IsNullOrEmpty(stateName.SelectedItem as string) && !string.IsNullOrWhiteSpace(FirstName.Text) || !string.IsNullOrWhiteSpace(LastName.Text))
+            else if (string.IsNullOrEmpty(stateName.SelectedItem as string) && (!string.IsNullOrWhiteSpace(FirstName.Text) || !string.IsNullOrWhiteSpace(LastName.Text)))
             {
                 city.IsEnabled = false;
 
                 baseUrl = baseUrl + $"?firstName={FirstName.Text}&lastName={LastName.Text}&state={null}&city={city.Text}";
 
+            }
+            else
+            {
+                SearchEnded();
+                return;
             }
 
             var result = await httpProgressClient.GetStringAsync(baseUrl);
@@ -167,12 +176,17 @@ namespace FENVORIO.Views
                 HandOnSearchResponse();
 
             }
+            else
+            {
+                SearchEnded();
+            }
         }
 
 
         // The search's result becomes App.SearchModel and opens the results page, as in SearchPageViewModel.
         private async void HandOnSearchResponse()
         {
+            SearchEnded();
             if (searchResponse == null)
             {
                 App.SearchModel.status = "202";
@@ -188,6 +202,15 @@ namespace FENVORIO.Views
             {
                 await Application.Current.MainPage.DisplayAlert("", "There are " + searchResponse.count + " results for this search. Please check your name spelling or try alternative search terms.", "OK");
             }
+        }
+
+        // The search is over: the button is shown as before it was pressed.
+        private void SearchEnded()
+        {
+            switchButtonImage.IsVisible = true;
+            searchLabel.IsVisible = false;
+            loader.IsVisible = false;
+            searchButton.Style = Application.Current.Resources["ButtonBase_Style"] as Style;
         }
 
         public void MileSelected()
