@@ -78,19 +78,26 @@ namespace FENVORIO.Tests
         public void CurrentLocationAsksForLocationPermissionThenMovesTheNativeMapToTheDevice()
         {
             var map = Map(5);
+            var old = Native(map);
+            Phone.Do(() => Platform.GetRenderer(map).SetElement(null));
+            Phone.Input("tap HomeTab");
+            map = Phone.Find<MyMap>("mapView");
             Assert.Contains("[location] the app asks to use your location", Phone.Printed(() => Phone.Input("tap CurrentLocation")));
             Phone.Until(() => Native(map).CenterCoordinate.Latitude == 39.7817 && Native(map).CenterCoordinate.Longitude == -89.6501);
+            Assert.Equal(39.799, old.CenterCoordinate.Latitude);
         }
 
         [Fact]
         public void TappingAPinShowsItsOffenderWhosePageOpens()
         {
-            Map(5);
+            var tiles = new UIKit.UIView();
+            Native(Map(5)).AddSubview(tiles);
             Phone.Input("select mapView 0");
             Phone.Until(() => Phone.Top() is RedirectPageNotification);
             Assert.Equal("Walter James Halloran", Phone.Find<Label>("OffenderName").Text);
             Phone.Input("tap OpenOffender");
             Phone.Until(() => Phone.Top().FindByName("moreInformation").ToString() == "web page " + Phone.Server + "/offenders/1");
+            Assert.NotNull(tiles.Superview);
         }
 
         [Fact]

@@ -8,13 +8,15 @@ namespace FENVORIO.iOS.Interface
 {
     public class LocationEnable : ILocationInterface
     {
+        CLLocationManager manager;
+
         public LocationEnable()
         {
         }
 
         public void enableLocation()
         {
-            var manager = new CLLocationManager();
+            manager = new CLLocationManager();
 
             if (manager.RespondsToSelector(new ObjCRuntime.Selector("requestAlwaysAuthorization")))
                 manager.RequestAlwaysAuthorization();

@@ -29,6 +29,7 @@ namespace FENVORIO.iOS.Renderer
         List<Offender> annotations = new List<Offender>();
         MKAnnotationView annotationView;
         NSDictionary ScrolldictHeight;
+        IDisposable moveToMapRegion;
         void OnTap2(UITapGestureRecognizer recognizer)
         {
             var mkView = (MKMapView)Control;
@@ -78,7 +79,7 @@ namespace FENVORIO.iOS.Renderer
              
 
             var mkView = (MKMapView)Control;
-            foreach (var view in mkView.Subviews)
+            foreach (var view in mkView.Subviews.Where(v => v == customPinView))
             {
                 view.RemoveFromSuperview();
             }
@@ -103,11 +104,12 @@ namespace FENVORIO.iOS.Renderer
         protected override void OnElementChanged(ElementChangedEventArgs<Xamarin.Forms.View> e)
         {
             base.OnElementChanged(e);
-            Map.MoveToMapRegionNotice.Subscribe(mLocation => {
+            moveToMapRegion?.Dispose();
+            if (e.NewElement != null) moveToMapRegion = Map.MoveToMapRegionNotice.Subscribe(mLocation => {
                 var mapView = (MKMapView)Container.Subviews.Where(v => (v.GestureRecognizers?.Length ?? 0) > 0).FirstOrDefault();
                 
 
-                mapView.SetCenterCoordinate(new CLLocationCoordinate2D(mLocation.RawPosition.Latitude, mLocation.RawPosition.Longitude), true);
+                mapView?.SetCenterCoordinate(new CLLocationCoordinate2D(mLocation.RawPosition.Latitude, mLocation.RawPosition.Longitude), true);
 
                 try
                 {
