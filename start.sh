@@ -12,4 +12,4 @@ if [ "$1" != "--no-server" ]; then
 fi
 export FENVORIO_MAIN_URL=$base/ FENVORIO_AUTOCOMPLETE_URL=$base/autocomplete FENVORIO_CONTENT_URL=$base/FENVORIO/
 export FENVORIO_PLACE_URL=$base/findplacefromtext/json FENVORIO_DEVICE_LOCATION=${FENVORIO_DEVICE_LOCATION:-39.7817,-89.6501}
-dotnet 002_FENVORIO/src/bin/Debug/net10.0/FENVORIO.iOS.dll
+dotnet FENVORIO.iOS/bin/Debug/net10.0/FENVORIO.iOS.dll
