@@ -15,8 +15,6 @@ using Xamarin.Forms;
 using Xamarin.Forms.Maps.iOS;
 using Xamarin.Forms.Platform.iOS;
 using Image = UIKit.UIImage;
-using MCMapView = MapKit.MKMapView;
-using MCPosition = MapKit.MKMapCamera;
 using Map = FENVORIO.Views.MyMap;
 [assembly: ExportRenderer(typeof(Map), typeof(CustomMapRenderer))]
 namespace FENVORIO.iOS.Renderer
@@ -60,7 +58,7 @@ namespace FENVORIO.iOS.Renderer
                                                      (float)annotationView.Frame.Y,
                                                      (float)annotationView.Frame.Width,
                                                      (float)annotationView.Frame.Height);
-                    if (rect.Contains((float)point.X, (float)point.Y))
+                    if (rect.Contains(point.X, point.Y))
                     {
                         closestAnnotation = annotation;
                         break;
@@ -71,7 +69,7 @@ namespace FENVORIO.iOS.Renderer
            
             if (closestAnnotation != null)
             {
-                mkView.SelectAnnotation((IMKAnnotation)closestAnnotation, true);
+                mkView.SelectAnnotation(closestAnnotation, true);
             }
         }
         void OnTap(UITapGestureRecognizer recognizer)

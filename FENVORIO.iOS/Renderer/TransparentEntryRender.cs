@@ -33,7 +33,6 @@ namespace FENVORIO.iOS.Renderer
 
         private void SetReturnType(TransparentEntry entry)
         {
-            var base_entry = (TransparentEntry) this.Element as TransparentEntry;
             Control.ReturnKeyType = Enum.Parse<UIReturnKeyType>(entry.ReturnType.ToString());
             Control.ShouldReturn = field => { entry.InvokeCompleted(); return true; };
 

@@ -132,8 +132,7 @@ namespace FENVORIO.ViewModels
             var _response = await ApiRequestHelper.GetListIteamSource();
             if (_response != null)
             {
-                JObject jObject = new JObject();
-                jObject = (JObject)JObject.Parse(_response);
+                JObject jObject = JObject.Parse(_response);
                 List<string> get_states = jObject["State"].Select(p => p.Value<string>()).ToList();
 
                 foreach (var item in get_states)
