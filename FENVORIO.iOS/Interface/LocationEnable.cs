@@ -27,7 +27,7 @@ namespace FENVORIO.iOS.Interface
             
         }
 
-        public void Show(string title, string messafe)
+        public void Show(string title, string message)
         {
             
         }

@@ -45,7 +45,7 @@ namespace FENVORIO.Views
 
         }
 
-        public async void ApiTestCase()
+        public async void StartSearch()
         {
 
             if (!string.IsNullOrWhiteSpace(FirstName.Text) || !string.IsNullOrWhiteSpace(LastName.Text) || !string.IsNullOrWhiteSpace(stateName.SelectedItem as string) || !string.IsNullOrEmpty(city.Text))
@@ -124,7 +124,7 @@ namespace FENVORIO.Views
             loader.IsVisible = true;
             searchButton.Style = Application.Current.Resources["ButtonBaseSelected_Style"] as Style;
 
-            ApiTestCase();
+            StartSearch();
         }
         #endregion
 
@@ -222,7 +222,7 @@ namespace FENVORIO.Views
             searchButton.Style = Application.Current.Resources["ButtonBaseSelected_Style"] as Style;
 
 
-            ApiTestCase();
+            StartSearch();
         }
         #endregion
 
